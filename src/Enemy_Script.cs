@@ -98,9 +98,9 @@ public class Enemy_Script : MonoBehaviour {
 		Invoke("ActivateEnemy", 0.5f);
 		// Speed limits come from the difficulty row at column 3, so every walking enemy uses that
 		// column's values whatever the current phase.
-		min_enemyMove_Speed = ConstantsScript.EnemyMinSpeedList[(int)SceneSetup.instance.difficulty][3];
-		max_enemyMove_Speed = ConstantsScript.EnemyMaxSpeedList[(int)SceneSetup.instance.difficulty][3];
-		min_EagleMove_Speed = ConstantsScript.EagleSpeedList[(int)SceneSetup.instance.difficulty][3];
+		min_enemyMove_Speed = (float)ConstantsScript.EnemyMinSpeedList[(int)SceneSetup.instance.difficulty][3];
+		max_enemyMove_Speed = (float)ConstantsScript.EnemyMaxSpeedList[(int)SceneSetup.instance.difficulty][3];
+		min_EagleMove_Speed = (float)ConstantsScript.EagleSpeedList[(int)SceneSetup.instance.difficulty][3];
 		playerScript = player.GetComponent<PlayerScript>();
 	}
 	
@@ -233,8 +233,6 @@ public class Enemy_Script : MonoBehaviour {
 				// if so then we can destroy it if it goes outside the screen
 				if (myViewPortPos.x <= 1 && myViewPortPos.x >= 0) {
 					canBeDestroyed = true;
-				} else {
-					canBeDestroyed = false;	
 				}
 				// destroy if gameobject goes outside screen
 				if (myViewPortPos.x > 1 || myViewPortPos.x < 0) {
@@ -272,9 +270,9 @@ public class Enemy_Script : MonoBehaviour {
 				enemyMove_Speed = min_BullMove_Speed;
 				// Range with ints excludes the maximum, so bullMaxTurns itself is never picked.
 				bullTotalTurns = UnityEngine.Random.Range(ConstantsScript.bullMinTurns, ConstantsScript.bullMaxTurns);
-				// The phase index is capped at 5 once bullCount exceeds totalPhases. Each
-				// difficulty row needs at least six entries.
-				bullChargeSpeed = ConstantsScript.bullSpeeds[(int) sceneSetup.difficulty][(sceneSetup.bullCount > ConstantsScript.totalPhases ? 5 : sceneSetup.bullCount)];
+				// The phase index is capped at the last entry (totalPhases - 1) once bullCount
+				// reaches it. Each difficulty row holds totalPhases entries.
+				bullChargeSpeed = (float) ConstantsScript.bullSpeeds[(int) sceneSetup.difficulty][Mathf.Min(sceneSetup.bullCount, ConstantsScript.totalPhases - 1)];
 				enemyScore = ConstantsScript.BullScore;
 				break;
 			case EnemyType.Eagle:

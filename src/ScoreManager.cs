@@ -72,9 +72,9 @@ public class ScoreManager : MonoBehaviour {
         {
             multiplier = value;
             instance.multiplierLabel.text = "X" + multiplier.ToString();
-            // Both calls play the same scale tween, and the color tween is never played.
+            // Plays the scale tween and the color tween on the label.
             instance.multiplierScaleTween.PlayForward();
-            instance.multiplierScaleTween.PlayForward();
+            instance.multiplierColorTween.PlayForward();
         }
     }
 

@@ -1,0 +1,4 @@
+/// <summary>
+/// What a PowerUp grants when picked up.
+/// </summary>
+public enum PowerUpType { Health, Shield, SuperBullets }
