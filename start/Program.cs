@@ -52,7 +52,7 @@ public static class Program {
 		Console.WriteLine("screen " + setup.currentScreen + ", timeScale " + Time.timeScale + ", score " + ScoreManager.Score);
 		foreach (string tag in new[] { "Player", "Enemy", "Eagle", "Bull", "Absorber", "Bullet" })
 			foreach (GameObject g in GameObject.FindGameObjectsWithTag(tag))
-				Console.WriteLine("  " + tag + " " + g.name + " at " + g.transform.position);
+				Console.WriteLine("  " + tag + " " + (tag == "Enemy" ? g.transform.parent.name : g.name) + " at " + g.transform.position);
 		foreach (string tag in new[] { "UI", "MainCamera" }) Widgets(GameObject.FindGameObjectWithTag(tag).transform);
 	}
 
@@ -63,6 +63,7 @@ public static class Program {
 		if (label != null) Console.WriteLine("  label " + t.name + ": \"" + label.text + "\"");
 		if (sprite != null) Console.WriteLine("  sprite " + t.name + ": " + sprite.spriteName);
 		if (t.GetComponent<UIButton>() != null) Console.WriteLine("  button " + t.name);
+		if (t.GetComponent<UIToggle>() != null) Console.WriteLine("  toggle " + t.name + ": " + (t.GetComponent<UIToggle>().value ? "on" : "off"));
 		for (int i = 0; i < t.childCount; i++) Widgets(t.GetChild(i));
 	}
 }
