@@ -351,6 +351,7 @@ public static class GameSceneMod {
 		setup.tutorialLabel = Label(gamePanel, "TutorialLabel");
 		ps.SuperBulletsItem = Sprite(gamePanel, "SuperBullets", "super_bullets");
 		scores.superBulletsLabel = Label(ps.SuperBulletsItem, "SuperBulletsLabel", "0");
+		ps.SuperBulletsItem.SetActive(false);
 		Button(gamePanel, "Pause", gameplay, "pauseClicked");
 		Button(gamePanel, "Jump", ps, "Button_Jump");
 		Button(gamePanel, "Shoot", ps, "Button_Shoot");
@@ -368,13 +369,13 @@ public static class GameSceneMod {
 		GameObject best = Make("BestGroup", boardObject);
 		home.highScoreLbl = Label(best, "Best");
 		home.highScoreStar = Sprite(best, "Star", "star");
-		home.gameOverSprite = Sprite(boardObject, "GameOverSprite", "game_over");
 		home.gamePauseSprite = Sprite(boardObject, "PausedSprite", "paused");
 		home.stageSprite = Sprite(boardObject, "StageSprite", "stage");
 		home.stageNamelabel = Label(boardObject, "StageName", "STAGE").gameObject;
 		home.stageScoreLabel = Label(boardObject, "StageCount", "0");
 		Add<LabelCountDownScript>(home.stageScoreLabel.gameObject);
 		home.TipLabel = Sprite(boardObject, "Tip", "Tip1");
+		home.TipLabel.SetActive(false);
 		home.resumeButton = Button(boardObject, "Resume", home, "onResumedClicked");
 		Button(boardObject, "Restart", home, "RestartGame");
 		Button(boardObject, "Home", home, "onHomeButtonClick");
