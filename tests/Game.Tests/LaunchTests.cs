@@ -16,3 +16,33 @@ public class LaunchTests {
 		Assert.Equal(0, Engine.Errors);
 	}
 }
+
+public class MenuLoopTests {
+
+	[Fact]
+	public void BothMenuCloudsLoopAndAnIntroEagleCrossesEveryTenToFourteenSecondsUntilPastTheEdge () {
+		Play.Launch();
+		Transform[] clouds = { GameObject.Find("Cloud_1").transform, GameObject.Find("Cloud_2").transform };
+		float[] was = { clouds[0].localPosition.x, clouds[1].localPosition.x };
+		int[] loops = new int[2];
+		Camera ui = GameObject.FindGameObjectWithTag("UI").transform.Find("Camera").GetComponent<Camera>();
+		var born = new System.Collections.Generic.List<float>();
+		var last = new System.Collections.Generic.Dictionary<GameObject, float>();
+		Frames.Until(() => {
+			for (int i = 0; i < 2; i++) {
+				if (clouds[i].localPosition.x > was[i] + 100) loops[i]++;
+				was[i] = clouds[i].localPosition.x;
+			}
+			foreach (GameObject e in Frames.Tagged("Eagle")) {
+				if (!last.ContainsKey(e)) born.Add(Time.time);
+				last[e] = ui.WorldToViewportPoint(e.transform.position).x;
+			}
+			return false;
+		}, 31);
+		Assert.True(loops[0] >= 3 && loops[1] >= 2);
+		Assert.True(born.Count >= 3);
+		for (int i = 1; i < born.Count; i++) Assert.InRange(born[i] - born[i - 1], 9.95f, 14.05f);
+		Assert.Contains(last, p => !p.Key);
+		foreach (var p in last) Assert.True(p.Key ? p.Value > -0.15f && p.Value < 1.15f : p.Value > 1.05f || p.Value < -0.05f);
+	}
+}

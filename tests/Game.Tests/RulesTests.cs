@@ -1,0 +1,160 @@
+// The rules the jobs rest on: phases and stages, spawn sides, health, shield, super bullets, rebounds, the best score.
+using System;
+using UnityEngine;
+using Xunit;
+
+public class RulesTests {
+
+	static float PhaseTime (int phase) { return (float)ConstantsScript.PhaseTimeList[0][phase]; }
+
+	// Sets the spawn-loop time, then lets the spawner's own method decide.
+	static void SpawnAt (float time) {
+		EnemySpawner_Script.instance.timeCount = time;
+		EnemySpawner_Script.instance.SpawnRandomEnemy();
+	}
+
+	static void Step (float time, int phase, int stage, int multiplier, Difficulty difficulty) {
+		SpawnAt(time);
+		Assert.Equal(phase, EnemySpawner_Script.instance.currentPhase);
+		Assert.Equal(stage, ScoreManager.Stage);
+		Assert.Equal("STAGE" + stage, SceneSetup.instance.GetComponent<AlertSystem>().StageLabel.text);
+		Assert.Equal("X" + multiplier, Play.Get<UILabel>("MultiplierLabel").text);
+		Assert.Equal(difficulty, SceneSetup.instance.difficulty);
+	}
+
+	[Fact]
+	public void PhasesAndStagesAdvanceWithTheSpawnTimeAndPayOnlyWhenNoLifeWasLost () {
+		Play.StartGame();
+		Step(PhaseTime(1), 1, 1, 1, Difficulty.Easy);
+		healthScript.instance.decreaseHealth();
+		Step(PhaseTime(2), 2, 2, 1, Difficulty.Medium);
+		Step(PhaseTime(3), 3, 3, 2, Difficulty.Easy);
+		Step(PhaseTime(4), 4, 4, 3, Difficulty.Easy);
+		float stageTime = PhaseTime(4) + ConstantsScript.phaseConstant;
+		Step(stageTime - 0.1f, 4, 4, 3, Difficulty.Easy);
+		Step(stageTime, 4, 5, 4, Difficulty.Easy);
+		Step(stageTime + ConstantsScript.phaseConstant, 4, 6, 5, Difficulty.Easy);
+	}
+
+	// Phase 1 allows a gap of 2: the side that leads gets more until it leads by 3, then the other side.
+	[Theory]
+	[InlineData(2, 0, true)]
+	[InlineData(3, 0, false)]
+	[InlineData(0, 2, false)]
+	[InlineData(0, 3, true)]
+	public void SpawnSideFollowsTheAllowedGap (int left, int right, bool onLeft) {
+		Play.StartGame();
+		EnemySpawner_Script spawner = EnemySpawner_Script.instance;
+		spawner.currentPhase = 1;
+		spawner.noOfEnemyOnLeft = left;
+		spawner.noOfEnemyOnRight = right;
+		Transform camera = Camera.main.transform;
+		int before = camera.childCount;
+		SpawnAt(PhaseTime(1) + 1);
+		Assert.Equal(onLeft, camera.GetChild(before).position.x < 0);
+	}
+
+	[Fact]
+	public void LostLifeLowersTheMultiplierAndEagleLevelHitCostsNone () {
+		Play.StartGame();
+		healthScript health = healthScript.instance;
+		ScoreManager.Multiplier = 3;
+		health.decreaseHealth();
+		Assert.Equal(1, health.healthDecreaseCount);
+		Assert.Equal(2, ScoreManager.Multiplier);
+		Assert.False(health.healthSprites[0].activeSelf);
+		health.IncreaseHealth();
+		health.IncreaseHealth();
+		Assert.Equal(0, health.healthDecreaseCount);
+		Assert.True(health.healthSprites[0].activeSelf);
+		health.cantHit = true;
+		health.decreaseHealth();
+		Assert.Equal(0, health.healthDecreaseCount);
+		health.cantHit = false;
+		health.decreaseHealth();
+		// The eagle level begins as the spawner starts it: the health is saved, then the flag set.
+		SceneSetup.instance.currentHealth = health.healthDecreaseCount;
+		SceneSetup.instance.eagleLevel = true;
+		health.decreaseHealth();
+		Assert.Equal(1, health.healthDecreaseCount);
+		Assert.True(health.cantHit);
+		Assert.False(SceneSetup.instance.eagleLevel);
+		Assert.True(Frames.Until(() => !health.cantHit, 4), "hits stay blocked after the eagle level");
+		Assert.False(health.healthSprites[0].activeSelf);
+		Assert.True(health.healthSprites[1].activeSelf && health.healthSprites[2].activeSelf);
+		Assert.Equal(GameScreen._Playing, Moves.Screen);
+	}
+
+	[Fact]
+	public void ShieldDrainsKillsWhatTouchesItAndEnds () {
+		Play.StartGame();
+		PlayerScript player = Frames.Player;
+		player.ActivateShield();
+		GameObject shield = GameObject.Find("Player/Shield");
+		UISlider bar = shield.GetComponentInChildren<UISlider>();
+		float start = Time.time;
+		Play.Wait(1);
+		Assert.Equal(1 - 1f / ConstantsScript.ShieldTime, bar.value, 2);
+		Assert.True(Frames.Until(() => ScoreManager.Score > 0, 8), "the shield killed nothing");
+		Assert.True(bar.value < 1 - (Time.time - start) / ConstantsScript.ShieldTime - ConstantsScript.ShieldDamage + 0.01f);
+		Assert.Equal(0, healthScript.instance.healthDecreaseCount);
+		Assert.True(Frames.Until(() => !shield.activeSelf, ConstantsScript.ShieldTime));
+		Assert.False(player.shieldActive || EnemySpawner_Script.instance.shieldActive);
+	}
+
+	static int Shots (string name) { return Array.FindAll(Frames.Tagged("Bullet"), b => b.name == name + "(Clone)").Length; }
+
+	[Fact]
+	public void SuperBulletsGoTwoAShotThenNormalBulletsReturn () {
+		Play.StartGame();
+		Frames.Player.ActivateSuperBullets();
+		UILabel label = Play.Get<UILabel>("SuperBulletsLabel");
+		Assert.Equal(ConstantsScript.maxSuperBullets.ToString(), label.text);
+		for (int left = ConstantsScript.maxSuperBullets - 2; left >= 0; left -= 2) {
+			int fired = Shots("SuperBullet");
+			Play.Click("Shoot");
+			Assert.Equal(fired + 2, Shots("SuperBullet"));
+			Assert.Equal(left.ToString(), label.text);
+		}
+		Assert.Null(GameObject.Find("SuperBullets"));
+		Play.Click("Shoot");
+		Assert.Equal(2, Shots("Bullet"));
+	}
+
+	[Fact]
+	public void BulletTurnsRedAtTheEdgeComesBackAndGoesAtTheNextEdge () {
+		Play.StartGame();
+		// A shield (as its power-up gives) keeps the walking enemies off while the bullets cross the screen twice.
+		Frames.Player.ActivateShield();
+		Rigidbody2D body = Frames.Player.rigidbody2D;
+		Play.Key(KeyCode.Space);
+		Frames.Until(() => body.velocity.y <= 0, 2);
+		Play.Tap(700, 200);
+		GameObject[] bullets = Frames.Tagged("Bullet");
+		Assert.Equal(2, bullets.Length);
+		Bullet_Script left = bullets[0].GetComponent<Bullet_Script>();
+		Assert.False(left.reboundComplete);
+		Assert.Equal(Color.white, left.GetComponent<SpriteRenderer>().color);
+		Assert.True(Frames.Until(() => left.reboundComplete, 2));
+		Assert.Equal(Color.red, left.GetComponent<SpriteRenderer>().color);
+		float x = left.transform.position.x;
+		Play.Wait(0.1f);
+		Assert.True(Mathf.Abs(left.transform.position.x) < Mathf.Abs(x));
+		// Back at the height of the shot, they pass over the standing player and go at the far edge.
+		Assert.True(Frames.Until(() => Frames.Tagged("Bullet").Length == 0, 3));
+		Assert.Equal(0, healthScript.instance.healthDecreaseCount);
+	}
+
+	[Theory]
+	[InlineData(41, true)]
+	[InlineData(40, false)]
+	public void StarAndYellowBestOnlyForAScoreAboveTheBest (int score, bool best) {
+		Play.StartGame();
+		PlayerPrefs.SetInt("HighScore", 40);
+		ScoreManager.Score = score;
+		ScoreManager.PostScore();
+		Assert.Equal(best, HomeMenu.instance.highScoreStar.activeSelf);
+		Assert.Equal(best ? Color.yellow : Color.white, HomeMenu.instance.highScoreLbl.color);
+		Assert.Equal("Best : " + Math.Max(score, 40), HomeMenu.instance.highScoreLbl.text);
+	}
+}
