@@ -73,14 +73,6 @@ public class TweenColor : UITweener {
 		if (w != null) w.color = Color.Lerp(from, to, f);
 	}
 
-	public static TweenColor Begin (GameObject go, float duration, Color color) {
-		TweenColor t = Begin<TweenColor>(go, duration);
-		UIWidget w = go.GetComponent<UIWidget>();
-		t.from = w != null ? w.color : Color.white;
-		t.to = color;
-		t.Snap();
-		return t;
-	}
 }
 
 public class TweenRotation : UITweener {
@@ -88,11 +80,4 @@ public class TweenRotation : UITweener {
 
 	protected override void OnUpdate (float f) { transform.localRotation = Quaternion.Euler(Vector3.Lerp(from, to, f)); }
 
-	public static TweenRotation Begin (GameObject go, float duration, Quaternion rot) {
-		TweenRotation t = Begin<TweenRotation>(go, duration);
-		t.from = go.transform.localEulerAngles;
-		t.to = rot.eulerAngles;
-		t.Snap();
-		return t;
-	}
 }

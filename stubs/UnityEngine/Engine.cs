@@ -46,7 +46,6 @@ namespace UnityEngine {
 		public static void Step () {
 			Time.frameCount++;
 			Time.unscaledDeltaTime = 1 / 60f;
-			Time.realtimeSinceStartup += 1 / 60f;
 			Time.deltaTime = Time.timeScale / 60f;
 			Time.time += Time.deltaTime;
 			Input.touches = nextTouches.ToArray();

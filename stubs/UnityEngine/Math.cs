@@ -24,7 +24,6 @@ namespace UnityEngine {
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
 		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
-		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
@@ -63,22 +62,6 @@ namespace UnityEngine {
 		// Unity's order: z, then x, then y.
 		public static Quaternion Euler (float x, float y, float z) { return Axis(y, 0, 1, 0) * Axis(x, 1, 0, 0) * Axis(z, 0, 0, 1); }
 		public static Quaternion Euler (Vector3 e) { return Euler(e.x, e.y, e.z); }
-		public Vector3 eulerAngles {
-			get {
-				float sx = 2 * (w * x - y * z);
-				float ex = Math.Abs(sx) >= 1 ? 90 * Math.Sign(sx) : (float)Math.Asin(sx) * Mathf.Rad2Deg;
-				float ey = (float)Math.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y)) * Mathf.Rad2Deg;
-				float ez = (float)Math.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z)) * Mathf.Rad2Deg;
-				return new Vector3((ex + 360) % 360, (ey + 360) % 360, (ez + 360) % 360);
-			}
-		}
-		public static Quaternion Slerp (Quaternion a, Quaternion b, float t) {
-			float d = a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-			if (d < 0) { b = new Quaternion(-b.x, -b.y, -b.z, -b.w); d = -d; }
-			Quaternion r = new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t);
-			float n = (float)Math.Sqrt(r.x * r.x + r.y * r.y + r.z * r.z + r.w * r.w);
-			return new Quaternion(r.x / n, r.y / n, r.z / n, r.w / n);
-		}
 	}
 
 	public struct Color {
@@ -86,10 +69,8 @@ namespace UnityEngine {
 		public Color (float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public Color (float r, float g, float b) : this(r, g, b, 1) { }
 		public static Color white { get { return new Color(1, 1, 1); } }
-		public static Color black { get { return new Color(0, 0, 0); } }
 		public static Color red { get { return new Color(1, 0, 0); } }
 		public static Color yellow { get { return new Color(1, 0.92f, 0.016f); } }
-		public static Color clear { get { return new Color(0, 0, 0, 0); } }
 		public static Color Lerp (Color x, Color y, float t) {
 			return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
 		}
@@ -101,7 +82,7 @@ namespace UnityEngine {
 	}
 
 	public static class Mathf {
-		public const float PI = (float)Math.PI, Deg2Rad = PI / 180, Rad2Deg = 180 / PI;
+		public const float PI = (float)Math.PI, Deg2Rad = PI / 180;
 		public static float Abs (float f) { return Math.Abs(f); }
 		public static float Min (float a, float b) { return Math.Min(a, b); }
 		public static float Max (float a, float b) { return Math.Max(a, b); }
@@ -109,10 +90,7 @@ namespace UnityEngine {
 		public static float Clamp (float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01 (float v) { return Clamp(v, 0, 1); }
 		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-		public static float Sin (float f) { return (float)Math.Sin(f); }
-		public static float Cos (float f) { return (float)Math.Cos(f); }
 		public static int RoundToInt (float f) { return (int)Math.Round(f); }
-		public static int FloorToInt (float f) { return (int)Math.Floor(f); }
 	}
 
 	public struct Rect {
@@ -131,6 +109,5 @@ namespace UnityEngine {
 		// The int form leaves max out; the float form may give max itself.
 		public static int Range (int min, int max) { return max <= min ? min : rng.Next(min, max); }
 		public static float Range (float min, float max) { return min + rng.Next(0, 1000001) / 1000000f * (max - min); }
-		public static float value { get { return (float)rng.NextDouble(); } }
 	}
 }

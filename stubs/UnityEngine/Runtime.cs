@@ -12,7 +12,6 @@ namespace UnityEngine {
 		public static float unscaledDeltaTime { get; internal set; }
 		public static float fixedDeltaTime { get { return 1 / 60f; } }
 		public static float time { get; internal set; }
-		public static float realtimeSinceStartup { get; internal set; }
 		public static int frameCount { get; internal set; }
 	}
 
@@ -99,7 +98,6 @@ namespace UnityEngine {
 		public static void SetFloat (string key, float value) { Set(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
 		public static string GetString (string key, string defaultValue) { return Get(key) ?? defaultValue; }
 		public static void SetString (string key, string value) { Set(key, value); }
-		public static void Save () { }
 		public static void DeleteAll () { values = new Dictionary<string, string>(); System.IO.File.Delete(File); }
 	}
 
@@ -153,7 +151,6 @@ namespace UnityEngine {
 		public float volume = 1;
 		public bool isPlaying { get; private set; }
 		public void Play () { isPlaying = clip != null; }
-		public void PlayOneShot (AudioClip clip, float volumeScale) { }
 	}
 
 	public enum TextureFormat { RGB24, RGBA32 }

@@ -12,7 +12,6 @@ namespace UnityEngine {
 		public Vector3 localPosition { get { return lp; } set { lp = value; } }
 		public Quaternion localRotation { get { return lr; } set { lr = value; } }
 		public Vector3 localScale { get { return ls; } set { ls = value; } }
-		public Vector3 localEulerAngles { get { return lr.eulerAngles; } set { lr = Quaternion.Euler(value); } }
 
 		public Vector3 position {
 			get { return parentT == null ? lp : parentT.TransformPoint(lp); }
@@ -22,7 +21,6 @@ namespace UnityEngine {
 			get { return parentT == null ? lr : parentT.rotation * lr; }
 			set { lr = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return parentT == null ? ls : Vector3.Scale(parentT.lossyScale, ls); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Transform root { get { return parentT == null ? this : parentT.root; } }
