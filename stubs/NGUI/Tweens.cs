@@ -1,4 +1,4 @@
-// Stand-in for NGUI's TweenAlpha, TweenPosition, TweenScale, TweenColor and TweenRotation.
+// Stand-in for NGUI's TweenAlpha, TweenPosition, TweenScale, TweenColor and TweenRotation (Begin only where the scripts call it).
 using UnityEngine;
 
 public class TweenAlpha : UITweener {
@@ -72,12 +72,10 @@ public class TweenColor : UITweener {
 		UIWidget w = GetComponent<UIWidget>();
 		if (w != null) w.color = Color.Lerp(from, to, f);
 	}
-
 }
 
 public class TweenRotation : UITweener {
 	public Vector3 from, to;
 
 	protected override void OnUpdate (float f) { transform.localRotation = Quaternion.Euler(Vector3.Lerp(from, to, f)); }
-
 }

@@ -38,7 +38,6 @@ namespace UnityEngine {
 		public int layer;
 		public Transform transform { get; private set; }
 
-		public GameObject () : this("New Game Object") { }
 		public GameObject (string name) : this(name, true) { }
 		internal GameObject (string name, bool inScene) {
 			this.name = name;
