@@ -128,6 +128,7 @@ public class EnemySpawner_Script : MonoBehaviour {
 		if(_absorber != null)	Destroy(_absorber);
 
 		currentPhase = 0;
+		phasesAfterFinal = 1;
 	}
 	
 	// Update is called once per frame

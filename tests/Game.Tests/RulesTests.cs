@@ -34,6 +34,12 @@ public class RulesTests {
 		Step(stageTime - 0.1f, 4, 4, 3, Difficulty.Easy);
 		Step(stageTime, 4, 5, 4, Difficulty.Easy);
 		Step(stageTime + ConstantsScript.phaseConstant, 4, 6, 5, Difficulty.Easy);
+		// A Restart counts the stages past the final phase afresh.
+		Moves.GameOver();
+		Play.Click("Restart");
+		foreach (int phase in new[] { 1, 2, 3, 4 }) SpawnAt(PhaseTime(phase));
+		SpawnAt(stageTime);
+		Assert.Equal(5, ScoreManager.Stage);
 	}
 
 	// Phase 1 allows a gap of 2: the side that leads gets more until it leads by 3, then the other side.
