@@ -16,7 +16,7 @@ public class PlayServices : MonoBehaviour {
 		if (SceneSetup.playerNameLeaderBoard == string.Empty)
 			return;
 		LeaderBoardManager.instance.playerName = SceneSetup.playerNameLeaderBoard;
-		LeaderBoardManager.instance.playerScore = score;
+		LeaderBoardManager.instance.playerScore = Mathf.Max(score, PlayerPrefs.GetInt("HighScore", 0));
 		LeaderBoardManager.instance.addPlayerToLeaderBoard();
 	}
 

@@ -86,6 +86,7 @@ namespace UnityEngine {
 		public static float Abs (float f) { return Math.Abs(f); }
 		public static float Min (float a, float b) { return Math.Min(a, b); }
 		public static float Max (float a, float b) { return Math.Max(a, b); }
+		public static int Max (int a, int b) { return Math.Max(a, b); }
 		public static int Min (int a, int b) { return Math.Min(a, b); }
 		public static float Clamp (float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01 (float v) { return Clamp(v, 0, 1); }

@@ -39,12 +39,14 @@ public class LeaderBoardTests {
 	}
 
 	[Fact]
-	public void NewBestIsSubmittedKeptAsHighScoreOnlineAndListedUnderThePlayersName () {
+	public void BestMadeBeforeTheNameIsSubmittedKeptAsHighScoreOnlineAndListedUnderThePlayersName () {
 		Play.StartGame();
+		PlayerPrefs.SetInt("HighScore", 500);
 		SceneSetup.playerNameLeaderBoard = "Zoe";
 		Moves.KillAnEnemy();
 		Moves.GameOver();
-		int score = ScoreManager.Score;
+		Assert.True(ScoreManager.Score < 500);
+		int score = 500;
 		Play.Wait(0.1f);
 		Assert.Equal(score, PlayerPrefs.GetInt("HighScoreOnline", 0));
 		Play.Click("Leaderboard");
