@@ -1,4 +1,4 @@
-// Example: the inventory stand-in driven by src/ EquipItems, EquipRandomItem, UIEquipmentSlot and UIStorageSlot.
+// Example: the inventory stand-in driven by src/ EquipItems, EquipRandomItem, UIEquipmentSlot, UIStorageSlot and InvAttachmentPoint.
 using UnityEngine;
 using Slot = InvBaseItem.Slot;
 
@@ -40,8 +40,11 @@ static class Program {
 		UIEquipmentSlot es = weaponSlot.AddComponent<UIEquipmentSlot>();
 		es.equipment = eq;
 		es.slot = Slot.Weapon;
+		es.label = weaponSlot.AddComponent<UILabel>();
 		storageSlot = new GameObject("StorageSlot");
-		storageSlot.AddComponent<UIStorageSlot>().storage = storageSlot.AddComponent<UIItemStorage>();
+		UIStorageSlot ss = storageSlot.AddComponent<UIStorageSlot>();
+		ss.storage = storageSlot.AddComponent<UIItemStorage>();
+		ss.label = storageSlot.AddComponent<UILabel>();
 	}
 
 	static void Point (string name, Slot slot) {
@@ -60,10 +63,7 @@ static class Program {
 
 	static void Show (string what) {
 		System.Console.WriteLine("-- " + what);
-		InvEquipment eq = hero.GetComponent<InvEquipment>();
-		foreach (Slot s in new Slot[] { Slot.Weapon, Slot.Shield, Slot.Boots })
-			System.Console.WriteLine("   equipped " + s + ": " + Name(eq.GetItem(s)));
-		System.Console.WriteLine("   carried: " + Name(UIItemSlot.carried) + "; stored[0]: " + Name(storageSlot.GetComponent<UIItemStorage>().GetItem(0)));
+		System.Console.WriteLine("   weapon slot: \"" + weaponSlot.GetComponent<UILabel>().text + "\"; storage slot: \"" + storageSlot.GetComponent<UILabel>().text + "\"; carried: " + Name(UIItemSlot.carried));
 		string att = "";
 		for (int i = 0; i < hero.transform.childCount; ++i) {
 			Transform p = hero.transform.GetChild(i);

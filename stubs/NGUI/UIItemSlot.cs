@@ -1,14 +1,17 @@
-// Stand-in for NGUI's example UIItemSlot and UIItemStorage: a click swaps the slot's item with the carried one.
+// Stand-in for NGUI's example UIItemSlot and UIItemStorage: a click swaps the slot's item with the carried one;
+// each frame the slot's label shows the name of the item it holds.
 using UnityEngine;
 using System.Collections.Generic;
 
 public abstract class UIItemSlot : MonoBehaviour {
 	public static InvGameItem carried;	// the item "in hand", shared by all slots
+	public UILabel label;
 
 	protected abstract InvGameItem observedItem { get; }
 	protected abstract InvGameItem Replace (InvGameItem item);
 
 	protected void OnClick () { carried = Replace(carried); }
+	void Update () { if (label != null) label.text = observedItem != null ? observedItem.name : ""; }
 }
 
 public class UIItemStorage : MonoBehaviour {

@@ -50,8 +50,11 @@ public class InventoryTests {
 			UIEquipmentSlot es = weaponSlot.AddComponent<UIEquipmentSlot>();
 			es.equipment = equipment;
 			es.slot = Slot.Weapon;
+			es.label = weaponSlot.AddComponent<UILabel>();
 			storageSlot = new GameObject("StorageSlot");
-			storageSlot.AddComponent<UIStorageSlot>().storage = storageSlot.AddComponent<UIItemStorage>();
+			UIStorageSlot ss = storageSlot.AddComponent<UIStorageSlot>();
+			ss.storage = storageSlot.AddComponent<UIItemStorage>();
+			ss.label = storageSlot.AddComponent<UILabel>();
 		});
 		Engine.LoadScene("Inventory");
 		UIItemSlot.carried = null;
@@ -60,10 +63,7 @@ public class InventoryTests {
 
 	static void Click (GameObject go) { go.SendMessage("OnClick"); Engine.Step(); }
 
-	static InvGameItem Shown (GameObject slot) {
-		UIItemSlot s = slot.GetComponent<UIItemSlot>();
-		return (InvGameItem)s.GetType().GetProperty("observedItem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(s);
-	}
+	static string Shown (GameObject slot) { return slot.GetComponent<UIItemSlot>().label.text; }
 
 	static Transform Attached (string point) {
 		Transform p = hero.transform.Find(point);
@@ -104,17 +104,18 @@ public class InventoryTests {
 	public void SlotsShowTheirItemAndSwapItWithTheCarriedOne () {
 		Load(1 << 16 | 0);
 		InvGameItem item = equipment.GetItem(Slot.Weapon);
-		Assert.Same(item, Shown(weaponSlot));
+		Assert.Equal(item.name, Shown(weaponSlot));
 		Click(weaponSlot);
 		Assert.Same(item, UIItemSlot.carried);
-		Assert.Null(Shown(weaponSlot));
+		Assert.Equal("", Shown(weaponSlot));
 		Click(storageSlot);
 		Assert.Null(UIItemSlot.carried);
-		Assert.Same(item, Shown(storageSlot));
+		Assert.Equal(item.name, Shown(storageSlot));
 		Click(storageSlot);
 		Click(weaponSlot);
 		Assert.Null(UIItemSlot.carried);
-		Assert.Null(Shown(storageSlot));
+		Assert.Equal("", Shown(storageSlot));
+		Assert.Equal(item.name, Shown(weaponSlot));
 		Assert.Same(item, equipment.GetItem(Slot.Weapon));
 	}
 
