@@ -60,6 +60,7 @@ public class SceneSetup : MonoBehaviour {
         difficulty = Difficulty.Easy;
         alertSystem = GetComponent<AlertSystem>();
         mainMenu = GameObject.Find("MainMenuPanel").GetComponent<MainMenu>();
+        InvokeRepeating("CountTime", 1, 1);
 		
 		if(toLoadPrefabAgain)
 		{

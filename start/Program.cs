@@ -39,11 +39,15 @@ public static class Program {
 		}
 	}
 
-	// NAME may be a path such as LeaderBoardPanel/Close.
-	static void Click (string name) {
-		GameObject target = GameObject.Find(name);
+	// NAME may be a path such as LeaderBoardPanel/Close. A panel in front takes the clicks: while one is
+	// showing, only its own buttons act (the name pop-up before the leaderboard before the board).
+	public static void Click (string name) {
+		GameObject target = GameObject.Find(name), front = null;
+		foreach (string panel in new[] { "HomePanel", "LeaderBoardPanel", "PopUpInputPanel" })
+			if (GameObject.Find(panel)) front = GameObject.Find(panel);
 		if (target == null) Console.WriteLine("no active object named " + name);
-		else if (target.GetComponent<BoxCollider>() == null || !target.GetComponent<BoxCollider>().enabled) Console.WriteLine(name + " can't be clicked now");
+		else if (target.GetComponent<BoxCollider>() == null || !target.GetComponent<BoxCollider>().enabled
+			|| (front != null && !target.transform.IsChildOf(front.transform))) Console.WriteLine(name + " can't be clicked now");
 		else target.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
 	}
 

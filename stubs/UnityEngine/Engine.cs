@@ -9,7 +9,7 @@ using System.Runtime.CompilerServices;
 namespace UnityEngine {
 
 	public static class Engine {
-		internal class Invocation { internal MonoBehaviour owner; internal string method; internal float time; }
+		internal class Invocation { internal MonoBehaviour owner; internal string method; internal float time, repeat; }
 
 		internal static List<GameObject> roots = new List<GameObject>();
 		internal static List<Component> registered = new List<Component>();
@@ -64,7 +64,10 @@ namespace UnityEngine {
 			foreach (MonoBehaviour b in Live()) if (b.started && Runs(b)) Call(b, "Update", null);
 
 			foreach (Invocation i in invokes.ToArray())
-				if (i.time <= Time.time && invokes.Remove(i) && i.owner) Call(i.owner, i.method, null);
+				if (i.time <= Time.time && invokes.Remove(i) && i.owner) {
+					if (i.repeat > 0) { i.time += i.repeat; invokes.Add(i); }
+					Call(i.owner, i.method, null);
+				}
 			Resume(false);
 			atEndOfFrame = true;
 			Resume(true);

@@ -62,6 +62,7 @@ namespace UnityEngine {
 			return t;
 		}
 		public Transform FindChild (string path) { return Find(path); }
+		public bool IsChildOf (Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
 
 		// Self space: the rotation applies, the scale does not.
 		public void Translate (Vector3 v) { position += rotation * v; }

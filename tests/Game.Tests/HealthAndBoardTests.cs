@@ -34,13 +34,18 @@ public class HealthAndBoardTests {
 	public void PauseButtonFreezesTheGameUnderTheBoardAndResumeGoesOn () {
 		Play.StartGame();
 		Play.Wait(1);
+		UILabel time = Play.Get<UILabel>("TimeLabel");
+		Assert.Equal("1", time.text);
 		Play.Click("Pause");
 		Assert.Equal(GameScreen._Paused, Moves.Screen);
 		Assert.Equal(0, Time.timeScale);
 		Transform enemy = Frames.Tagged("Enemy")[0].transform;
 		float x = enemy.position.x;
+		Program.Click("Shoot");	// covered by the board
 		Play.Wait(2);
 		Assert.Equal(x, enemy.position.x);
+		Assert.Equal("1", time.text);
+		Assert.Empty(Frames.Tagged("Bullet"));
 		Assert.Equal(Vector3.one, GameObject.Find("HomePanel/Board").transform.localScale);
 		Assert.NotNull(GameObject.Find("PausedSprite"));
 		Play.Click("Resume");
