@@ -29,9 +29,7 @@ public static class Program {
 				UILabel input = GameObject.Find("Input") ? GameObject.Find("Input").GetComponent<UILabel>() : null;
 				if (input != null) input.text = arg; else Console.WriteLine("no input label is showing");
 				break;
-			case "wait":
-				for (int i = 0; i < Mathf.RoundToInt(float.Parse(arg, CultureInfo.InvariantCulture) * 60) && !Engine.Quit; i++) Engine.Step();
-				break;
+			case "wait": Engine.Run(float.Parse(arg, CultureInfo.InvariantCulture)); break;
 			case "show": Show(); break;
 			case "": break;
 			default: Console.WriteLine("commands: click NAME, tap X Y, key NAME, type TEXT, wait S, show, quit"); break;

@@ -41,7 +41,7 @@ namespace UnityEngine {
 			foreach (GameObject g in roots.ToArray()) if (!kept.Contains(g) && g.activeInHierarchy) Activate(g);
 		}
 
-		public static void Run (float seconds) { for (int i = 0; i < Mathf.RoundToInt(seconds * 60); i++) Step(); }
+		public static void Run (float seconds) { for (int i = 0; i < Mathf.RoundToInt(seconds * 60) && !Quit; i++) Step(); }
 
 		public static void Step () {
 			Time.frameCount++;

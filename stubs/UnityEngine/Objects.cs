@@ -186,7 +186,7 @@ namespace UnityEngine {
 		public void StopCoroutine (string methodName) {
 			foreach (Coroutine c in Engine.routines) if (c.owner == this && c.methodName == methodName) c.done = true;
 		}
-		public void Invoke (string methodName, float time) { Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, time = Time.time + time }); }
+		public void Invoke (string methodName, float time) { InvokeRepeating(methodName, time, 0); }
 		public void InvokeRepeating (string methodName, float time, float repeatRate) { Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, time = Time.time + time, repeat = repeatRate }); }
 		public void CancelInvoke (string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
 		public static void print (object message) { Debug.Log(message); }
