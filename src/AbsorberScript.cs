@@ -143,9 +143,13 @@ public class AbsorberScript : MonoBehaviour {
 			else if(isRoller){
 				if(isRightSide){
 					myTransform.localPosition -= Vector3.right * speed * Time.deltaTime;
+					if(myViewPortPos.x < 0)
+						DestroyMe();
 				}
 				else{
 					myTransform.localPosition += Vector3.right * speed * Time.deltaTime;
+					if(myViewPortPos.x > 1)
+						DestroyMe();
 				}
 
 				myTransform.Rotate(0, 0, rotationSpeed*Time.deltaTime);

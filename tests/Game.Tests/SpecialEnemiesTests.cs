@@ -170,9 +170,12 @@ public class SpecialEnemiesTests {
 	public void RollersAreAnnouncedRollInTakePatchesAndGoWithTheirScoreSpecialRollersShrinkThenWalkersResume () {
 		TutorialShootingStep();
 		Play.Key(KeyCode.R);
+		GameObject roller = Frames.Tagged("Absorber")[0];
+		Assert.True(Frames.Until(() => { Frames.Dodge(); return !roller; }, 6));	// jumped over, gone past the far edge
+		Play.Key(KeyCode.R);
 		Assert.Equal(new[] { "warning_roller" }, Warnings());
 		Assert.True(Frames.Tagged("GUIWarning")[0].transform.Find("Item").GetComponent<TweenRotation>().enabled);
-		GameObject roller = Frames.Tagged("Absorber")[0];
+		roller = Frames.Tagged("Absorber")[0];
 		Assert.True(Frames.Until(() => Frames.X(roller) < 4, 3));
 		int score = ScoreManager.Score;
 		for (int hit = 0; hit < 3; hit++) {
