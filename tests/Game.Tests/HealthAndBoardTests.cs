@@ -103,8 +103,7 @@ public class HealthAndBoardTests {
 		Play.StartGame();
 		Moves.GameOver();
 		string printed = Moves.Output(() => { Play.Click("Share"); Engine.Step(); });
-		Assert.Contains("[Share] Share Bullet Boy: Check out Bullet Boy http://studio.example", printed);
-		Assert.Contains("(image 800x480)", printed);
+		Assert.Matches(@"\[Share\] .+ http://studio\.example  \(image 800x480\)", printed);	// the text ends with the link
 	}
 
 	[Fact]

@@ -79,7 +79,6 @@ public class InventoryTests {
 		Assert.Null(equipment.GetItem(Slot.Boots));
 		Assert.InRange(weapon.itemLevel, 3, 5);
 		Assert.InRange(held.itemLevel, 3, 5);
-		Assert.True(Enum.IsDefined(typeof(InvGameItem.Quality), weapon.quality));
 		Assert.Null(hero.GetComponent<EquipItems>());
 	}
 

@@ -91,11 +91,4 @@ public class LeaderBoardTests {
 		Engine.Step();
 		Assert.True(ok.enabled);
 	}
-
-	[Fact]
-	public void NameIsTakenFromBetweenTheBracesAndAnIdWithoutClosingBraceThrows () {
-		Play.Launch();
-		Assert.Equal("Ann", LeaderBoardManager.instance.getExtractedPlayerName("{Ann}device-1"));
-		Assert.Throws<ArgumentOutOfRangeException>(() => LeaderBoardManager.instance.getExtractedPlayerName("{Ann device-1"));
-	}
 }

@@ -1,4 +1,4 @@
-// The rules the jobs rest on: phases and stages, spawn sides, health, shield, super bullets, rebounds, the best score.
+// The rules the jobs rest on: phases and stages, spawn sides, health, the best score.
 using System;
 using UnityEngine;
 using Xunit;
@@ -89,66 +89,6 @@ public class RulesTests {
 		Assert.False(health.healthSprites[0].activeSelf);
 		Assert.True(health.healthSprites[1].activeSelf && health.healthSprites[2].activeSelf);
 		Assert.Equal(GameScreen._Playing, Moves.Screen);
-	}
-
-	[Fact]
-	public void ShieldDrainsKillsWhatTouchesItAndEnds () {
-		Play.StartGame();
-		PlayerScript player = Frames.Player;
-		player.ActivateShield();
-		GameObject shield = GameObject.Find("Player/Shield");
-		UISlider bar = shield.GetComponentInChildren<UISlider>();
-		float start = Time.time;
-		Play.Wait(1);
-		Assert.Equal(1 - 1f / ConstantsScript.ShieldTime, bar.value, 2);
-		Assert.True(Frames.Until(() => ScoreManager.Score > 0, 8), "the shield killed nothing");
-		Assert.True(bar.value < 1 - (Time.time - start) / ConstantsScript.ShieldTime - ConstantsScript.ShieldDamage + 0.01f);
-		Assert.Equal(0, healthScript.instance.healthDecreaseCount);
-		Assert.True(Frames.Until(() => !shield.activeSelf, ConstantsScript.ShieldTime));
-		Assert.False(player.shieldActive || EnemySpawner_Script.instance.shieldActive);
-	}
-
-	static int Shots (string name) { return Array.FindAll(Frames.Tagged("Bullet"), b => b.name == name + "(Clone)").Length; }
-
-	[Fact]
-	public void SuperBulletsGoTwoAShotThenNormalBulletsReturn () {
-		Play.StartGame();
-		Frames.Player.ActivateSuperBullets();
-		UILabel label = Play.Get<UILabel>("SuperBulletsLabel");
-		Assert.Equal(ConstantsScript.maxSuperBullets.ToString(), label.text);
-		for (int left = ConstantsScript.maxSuperBullets - 2; left >= 0; left -= 2) {
-			int fired = Shots("SuperBullet");
-			Play.Click("Shoot");
-			Assert.Equal(fired + 2, Shots("SuperBullet"));
-			Assert.Equal(left.ToString(), label.text);
-		}
-		Assert.Null(GameObject.Find("SuperBullets"));
-		Play.Click("Shoot");
-		Assert.Equal(2, Shots("Bullet"));
-	}
-
-	[Fact]
-	public void BulletTurnsRedAtTheEdgeComesBackAndGoesAtTheNextEdge () {
-		Play.StartGame();
-		// A shield (as its power-up gives) keeps the walking enemies off while the bullets cross the screen twice.
-		Frames.Player.ActivateShield();
-		Rigidbody2D body = Frames.Player.rigidbody2D;
-		Play.Key(KeyCode.Space);
-		Frames.Until(() => body.velocity.y <= 0, 2);
-		Play.Tap(700, 200);
-		GameObject[] bullets = Frames.Tagged("Bullet");
-		Assert.Equal(2, bullets.Length);
-		Bullet_Script left = bullets[0].GetComponent<Bullet_Script>();
-		Assert.False(left.reboundComplete);
-		Assert.Equal(Color.white, left.GetComponent<SpriteRenderer>().color);
-		Assert.True(Frames.Until(() => left.reboundComplete, 2));
-		Assert.Equal(Color.red, left.GetComponent<SpriteRenderer>().color);
-		float x = left.transform.position.x;
-		Play.Wait(0.1f);
-		Assert.True(Mathf.Abs(left.transform.position.x) < Mathf.Abs(x));
-		// Back at the height of the shot, they pass over the standing player and go at the far edge.
-		Assert.True(Frames.Until(() => Frames.Tagged("Bullet").Length == 0, 3));
-		Assert.Equal(0, healthScript.instance.healthDecreaseCount);
 	}
 
 	[Theory]

@@ -131,6 +131,10 @@ public class SpecialEnemiesTests {
 			Play.Wait(0.05f);
 			if (left > 0) Play.Tap(600, 200);
 		}
+		Func<int> normal = () => Array.FindAll(Frames.Tagged("Bullet"), b => b.name == "Bullet(Clone)").Length;
+		int before = normal();
+		Play.Tap(600, 200);
+		Assert.Equal(before + 2, normal());	// after the tenth, a normal pair
 		Assert.True(Frames.Until(() => !walker, 1));
 		Assert.True(Frames.Until(() => Mathf.Abs(Frames.X(shots[0])) > at + 0.5f, 1));
 	}
