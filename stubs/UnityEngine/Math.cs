@@ -82,14 +82,13 @@ namespace UnityEngine {
 	}
 
 	public static class Mathf {
-		public const float PI = (float)Math.PI, Deg2Rad = PI / 180;
+		public const float Deg2Rad = (float)Math.PI / 180;
 		public static float Abs (float f) { return Math.Abs(f); }
 		public static float Min (float a, float b) { return Math.Min(a, b); }
 		public static float Max (float a, float b) { return Math.Max(a, b); }
 		public static int Max (int a, int b) { return Math.Max(a, b); }
 		public static int Min (int a, int b) { return Math.Min(a, b); }
-		public static float Clamp (float v, float min, float max) { return v < min ? min : v > max ? max : v; }
-		public static float Clamp01 (float v) { return Clamp(v, 0, 1); }
+		public static float Clamp01 (float v) { return v < 0 ? 0 : v > 1 ? 1 : v; }
 		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 		public static int RoundToInt (float f) { return (int)Math.Round(f); }
 	}
