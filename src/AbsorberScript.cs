@@ -80,11 +80,15 @@ public class AbsorberScript : MonoBehaviour {
 		if(isSpecialRoller)
 		{
 			// A special roller shrinks by 0.5 on each hit it survives. With 6 health the scale
-			// goes from 5 down to 2.5.
+			// goes from 5 down to 2.5, and the sixth hit destroys it.
 			currentHealth--;
 			if(currentHealth > 0)
 			{
 				transform.localScale -= new Vector3(0.5f,0.5f,0.5f);
+			}
+			else
+			{
+				DestroyMe();
 			}
 		}
 		

@@ -414,11 +414,11 @@ public class EnemySpawner_Script : MonoBehaviour {
 				}
 			} else if(noOfEnemyOnLeft > noOfEnemyOnRight){
 				if((noOfEnemyOnLeft - noOfEnemyOnRight) > (int)ConstantsScript.leftRightEnemyCountDiff[currentPhase]) {
-					pos = new Vector3(spawnPosXLeft, (Ypos + 0.25f), playerViewPortPos.z);
-					noOfEnemyOnLeft ++;
-				} else {
 					pos = new Vector3(spawnPosXRight, (Ypos + 0.25f), playerViewPortPos.z);
 					noOfEnemyOnRight ++;
+				} else {
+					pos = new Vector3(spawnPosXLeft, (Ypos + 0.25f), playerViewPortPos.z);
+					noOfEnemyOnLeft ++;
 				}
 			}
 		}

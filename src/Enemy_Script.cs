@@ -135,8 +135,8 @@ public class Enemy_Script : MonoBehaviour {
 			alertSystem.DisplayScoreAdder(Vector3.zero, enemyScore, false);
 			break;
 		case Enemy_Script.EnemyType.Eagle:
-			// Eagle score and power-ups are handled in GenerateParticle, so an eagle is scored
-			// twice outside eagle levels: once there and once below.
+			// Eagle score and power-ups are handled in GenerateParticle, so the eagle is not
+			// scored again below.
 			GenerateParticle();
 			
 			break;
@@ -151,7 +151,7 @@ public class Enemy_Script : MonoBehaviour {
 			}
 			break;
 		}
-		if (!sceneSetup.eagleLevel) {
+		if (!sceneSetup.eagleLevel && enemyType != EnemyType.Eagle) {
 			ScoreManager.Score += ScoreManager.Multiplier * enemyScore;
 		}
 		Destroy(this.gameObject);
@@ -202,7 +202,7 @@ public class Enemy_Script : MonoBehaviour {
 			//check if the gameobject is bull or eagle
 			if (enemyType == EnemyType.Bull || enemyType == EnemyType.Eagle) {
 				// Bulls and eagles are removed only after bullTotalTurns edge turns, never by
-				// leaving the screen.
+				// leaving the screen. A bull counts its turns in ChargeAtPlayer, an eagle here.
 				if (bullTurns >= bullTotalTurns) {
 					DestroyMe();
 				} else {
@@ -210,6 +210,7 @@ public class Enemy_Script : MonoBehaviour {
 					if (myViewPortPos.x > 1 && !moveLeft && !isBonus) {
 						myTransform.localScale = new Vector3(-myTransform.localScale.x, myTransform.localScale.y, myTransform.localScale.z);
 						moveLeft = true;
+						if(enemyType == EnemyType.Eagle) bullTurns++;
 						if(enemyType == EnemyType.Bull) {
 							// The right-edge branch sets enemyMove_Speed while the left-edge
 							// branch sets BullMove_Speed. ChargeAtPlayer then zeroes
@@ -222,6 +223,7 @@ public class Enemy_Script : MonoBehaviour {
 					if (myViewPortPos.x < 0 && moveLeft && !isBonus) {
 						moveLeft = false;
 						myTransform.localScale = new Vector3(-myTransform.localScale.x, myTransform.localScale.y, myTransform.localScale.z);
+						if(enemyType == EnemyType.Eagle) bullTurns++;
 						if(enemyType == EnemyType.Bull) {
 							BullMove_Speed = min_BullMove_Speed;
 							StartCoroutine("ChargeAtPlayer");

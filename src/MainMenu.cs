@@ -228,7 +228,9 @@ public class MainMenu : MonoBehaviour {
     }
     public void onLeaderBoardClosed()
     {
-        GenericAdManager.instance.hideBannerAds();
+        // The banner comes back for the game it was hidden from; the menu shows none.
+        if(SceneSetup.instance.currentScreen != GameScreen._Home)
+            GenericAdManager.instance.showBannerAds();
 		gameTitle.SetActive(true);
 		if(bgEnemies.activeInHierarchy)
 			ConstantsScript.BeginTweenPosition(bgEnemies,1f, EnemyBGOrignalPos.localPosition, bgEnemies.transform.localPosition,UITweener.Method.EaseIn,this.gameObject,string.Empty);

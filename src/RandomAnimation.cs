@@ -49,12 +49,12 @@ public class RandomAnimation : MonoBehaviour {
 		bullet1 = Instantiate(bulletPrefab,bullet1SpawnPos.position,bullet1SpawnPos.rotation) as GameObject;
 		bullet1.transform.parent = transform;
 		bullet1.transform.localScale = new Vector3(0.1f,0.1f,0);
-		bullet1.rigidbody2D.AddForce(bullet1.transform.forward*50);
+		bullet1.rigidbody2D.AddForce(bullet1.transform.right*50);
 		Destroy(bullet1,2);
 		bullet2 = Instantiate(bulletPrefab,bullet2SpwanPos.position,bullet2SpwanPos.rotation) as GameObject;
 		bullet2.transform.parent = transform;
 		bullet2.transform.localScale = new Vector3(0.1f,0.1f,0);
-		bullet2.rigidbody2D.AddForce(bullet2.transform.forward*50);
+		bullet2.rigidbody2D.AddForce(bullet2.transform.right*50);
 		Destroy(bullet2,2);
 		yield return new WaitForSeconds(myAnim1Duration*0.6f);
 		myAnim2.ResetToBeginning();
@@ -85,5 +85,6 @@ public class RandomAnimation : MonoBehaviour {
 		GameObject bullet = Instantiate(bulletPrefab,Bullet_SP1.position,Bullet_SP1.rotation) as GameObject;
 		Destroy(bullet,3);
 		bullet = Instantiate(bulletPrefab,Bullet_SP2.position,Bullet_SP2.rotation) as GameObject;
+		Destroy(bullet,3);
 	}
 }

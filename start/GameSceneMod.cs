@@ -299,6 +299,7 @@ public static class GameSceneMod {
 		intro.myAnim2 = Anim(Make("Idle", introPlayer));
 		intro.myAnim1.loop = false;
 		intro.bullet1SpawnPos = Make("BulletSpawn1", introPlayer, -30, 0).transform;
+		intro.bullet1SpawnPos.localRotation = Quaternion.Euler(0, 0, 180);	// faces left
 		intro.bullet2SpwanPos = Make("BulletSpawn2", introPlayer, 30, 0).transform;
 		GameObject introBullet = Prefab("IntroBullet");
 		Renderer(introBullet);

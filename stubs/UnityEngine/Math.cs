@@ -24,7 +24,6 @@ namespace UnityEngine {
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
 		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
-		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }

@@ -22,7 +22,7 @@ namespace UnityEngine {
 			set { lr = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
 		}
 		public Vector3 lossyScale { get { return parentT == null ? ls : Vector3.Scale(parentT.lossyScale, ls); } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
+		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Transform root { get { return parentT == null ? this : parentT.root; } }
 
 		public Vector3 TransformPoint (Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }

@@ -13,6 +13,12 @@ public class LaunchTests {
 		Assert.Equal("menu_music", music.clip.name);
 		Assert.NotNull(GameObject.Find("Intro_Eagle(Clone)"));
 		Assert.NotNull(GenericAdManager.instance);
+		Transform intro = GameObject.Find("IntroPlayer").transform;
+		Assert.True(Frames.Until(() => intro.Find("IntroBullet(Clone)") != null, 2));
+		Transform[] shots = { intro.GetChild(intro.childCount - 2), intro.GetChild(intro.childCount - 1) };
+		float[] from = { shots[0].position.x, shots[1].position.x };
+		Play.Wait(0.5f);
+		Assert.True(shots[0].position.x < from[0] && shots[1].position.x > from[1]);	// the intro player fires one bullet each way
 		Assert.Equal(0, Engine.Errors);
 	}
 }

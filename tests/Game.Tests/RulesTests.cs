@@ -44,11 +44,12 @@ public class RulesTests {
 
 	// Phase 1 allows a gap of 2: the side that leads gets more until it leads by 3, then the other side.
 	[Theory]
-	[InlineData(2, 0, true)]
-	[InlineData(3, 0, false)]
-	[InlineData(0, 2, false)]
-	[InlineData(0, 3, true)]
-	public void SpawnSideFollowsTheAllowedGap (int left, int right, bool onLeft) {
+	[InlineData(2, 0, true, false)]
+	[InlineData(3, 0, false, false)]
+	[InlineData(0, 2, false, false)]
+	[InlineData(0, 3, true, false)]
+	[InlineData(3, 0, false, true)]	// the eagle level's eagles too
+	public void SpawnSideFollowsTheAllowedGap (int left, int right, bool onLeft, bool eagle) {
 		Play.StartGame();
 		EnemySpawner_Script spawner = EnemySpawner_Script.instance;
 		spawner.currentPhase = 1;
@@ -56,7 +57,7 @@ public class RulesTests {
 		spawner.noOfEnemyOnRight = right;
 		Transform camera = Camera.main.transform;
 		int before = camera.childCount;
-		SpawnAt(PhaseTime(1) + 1);
+		if (eagle) spawner.SpawnRandomEagle(); else SpawnAt(PhaseTime(1) + 1);
 		Assert.Equal(onLeft, camera.GetChild(before).position.x < 0);
 	}
 

@@ -58,8 +58,21 @@ public class SpecialEnemiesTests {
 		for (int i = 0; i < 5 && eagle; i++) { Play.Tap(600, 200); Play.Wait(0.08f); }
 		Assert.True(Frames.Until(() => !eagle, 1));
 		Assert.True(PopUp("+50"));
-		// GenerateParticle and DestroyMe each add it.
-		Assert.Equal(2 * ConstantsScript.EagleScore * ScoreManager.Multiplier, ScoreManager.Score - score);
+		Assert.Equal(ConstantsScript.EagleScore * ScoreManager.Multiplier, ScoreManager.Score - score);
+	}
+
+	[Fact]
+	public void AnEagleNotShotLeavesAfterItsTurnsAndTheBullWaitingForItComes () {
+		Play.StartGame();
+		Play.Key(KeyCode.S);
+		Play.Key(KeyCode.E);
+		ShootFirstWave();
+		GameObject eagle = Eagles()[0];
+		float last = 0;
+		Assert.True(Frames.Until(() => { if (eagle) last = Frames.X(eagle); return !eagle; }, 45));
+		Assert.True(Mathf.Abs(last) > 4.9f);
+		Assert.True(Frames.Until(() => Warnings().Length > 0, 0.5f));
+		Assert.Equal("warning_bull", Warnings()[0]);
 	}
 
 	[Fact]
@@ -205,6 +218,21 @@ public class SpecialEnemiesTests {
 		Assert.Equal(GameScreen._Playing, SceneSetup.instance.currentScreen);
 		Assert.True(Frames.Until(() => Frames.Walkers().Length > 0, 0.5f));
 		Assert.True(SceneSetup.instance.isPlayingTutorial);
+	}
+
+	[Fact]
+	public void SpecialRollersShotAtEachHitGoBeforeTheCentre () {
+		TutorialShootingStep();
+		Play.Key(KeyCode.A);
+		GameObject[] special = Frames.Tagged("Absorber");
+		for (int hit = 0; hit < ConstantsScript.specialRollerHealth; hit++) { Play.Tap(600, 200); Play.Wait(0.05f); }
+		float[] last = new float[2];
+		Assert.True(Frames.Until(() => {
+			for (int i = 0; i < 2; i++) if (special[i]) last[i] = Frames.X(special[i]);
+			return !special[0] && !special[1];
+		}, 0.5f));
+		Assert.True(Mathf.Abs(last[0]) > 0.5f && Mathf.Abs(last[1]) > 0.5f);
+		Assert.Equal(GameScreen._Playing, SceneSetup.instance.currentScreen);
 	}
 
 	[Fact]
