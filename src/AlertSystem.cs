@@ -51,14 +51,14 @@ public class AlertSystem : MonoBehaviour {
 			addScore.GetComponent<TweenPosition>().from = UICam.ScreenToWorldPoint(Camera.main.WorldToScreenPoint(_startPosition));
 		}
 		else{
-			addScore.GetComponent<TweenPosition>().from = UICam.GetComponent<Camera>().ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 0));
+			addScore.GetComponent<TweenPosition>().from = UICam.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 0));
 		}
 
 		// Every popup flies toward the top-left corner, at 5% / 95% of the viewport.
 		addScore.GetComponent<TweenPosition>().to = UICam.ViewportToWorldPoint(new Vector3(0.05f, 0.95f, 0));
 
 		_addScore = Instantiate(addScore, Vector3.zero, Quaternion.identity) as GameObject;
-		_addScore.transform.parent = GameObject.FindGameObjectWithTag("UI").transform.FindChild("Panels").transform.FindChild("GamePlayPanel").transform;
+		_addScore.transform.parent = GameObject.FindGameObjectWithTag("UI").transform.FindChild("Panels").FindChild("GamePlayPanel");
 		_addScore.transform.localScale = new Vector3(1.5f, 1.5f, 1.0f);
 		return;
 	}
@@ -79,14 +79,14 @@ public class AlertSystem : MonoBehaviour {
 		GameObject g;
 		if(left)
 		{
-			g = Instantiate(displayWarning, UICam.GetComponent<Camera>().ViewportToWorldPoint(new Vector3(0.05f, 0.65f, 0)), Quaternion.identity) as GameObject;
+			g = Instantiate(displayWarning, UICam.ViewportToWorldPoint(new Vector3(0.05f, 0.65f, 0)), Quaternion.identity) as GameObject;
 			
 		}
 		else{
-			g = Instantiate(displayWarning, UICam.GetComponent<Camera>().ViewportToWorldPoint(new Vector3(0.95f, 0.65f, 0)), Quaternion.identity) as GameObject;
+			g = Instantiate(displayWarning, UICam.ViewportToWorldPoint(new Vector3(0.95f, 0.65f, 0)), Quaternion.identity) as GameObject;
 		}
 		
-		g.transform.parent = GameObject.FindGameObjectWithTag("UI").transform.FindChild("Panels").transform.FindChild("GamePlayPanel").transform;
+		g.transform.parent = GameObject.FindGameObjectWithTag("UI").transform.FindChild("Panels").FindChild("GamePlayPanel");
 
 		if(left)
 		{

@@ -12,7 +12,7 @@ public class BulletCollisionDetection : MonoBehaviour {
 		if(otherCollider.collider2D.tag.Equals("Enemy"))
 		{
 			// The enemy collider sits on a child object, and Enemy_Script sits on its parent.
-			otherCollider.gameObject.transform.parent.gameObject.GetComponent<Enemy_Script>().BulletHit();
+			otherCollider.transform.parent.gameObject.GetComponent<Enemy_Script>().BulletHit();
 			
 			Destroy(gameObject);
 		}

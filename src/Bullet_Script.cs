@@ -42,8 +42,7 @@ public class Bullet_Script : MonoBehaviour
 	
 	void FixedUpdate () 
 	{	
-		Vector3 viewportPos;
-		viewportPos = gameCamera.WorldToViewportPoint(myTransform.position);
+		Vector3 viewportPos = gameCamera.WorldToViewportPoint(myTransform.position);
 		if(move_Left)
 		{
 			if(viewportPos.x <= screenLeft)

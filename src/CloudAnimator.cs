@@ -7,8 +7,7 @@ public class CloudAnimator : MonoBehaviour {
 	void Awake () {
 		orgPos = transform.localPosition;
 		// Slides to x = -25 and keeps the cloud's own y and z.
-		tarPos = new Vector3(-25, 0, 0);
-		tarPos = new Vector3(tarPos.x, transform.localPosition.y, transform.localPosition.z);
+		tarPos = new Vector3(-25, transform.localPosition.y, transform.localPosition.z);
 		ResetMoveTimer();
 	}
 

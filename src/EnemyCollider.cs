@@ -20,7 +20,7 @@ public class EnemyCollider : MonoBehaviour {
 		
 		if (col.gameObject.tag == "Player") {
 			col.gameObject.SendMessage("HitMe",true);
-			Destroy(gameObject.transform.parent.gameObject);
+			Destroy(transform.parent.gameObject);
 		}
 
 		else if (col.gameObject.tag == "Absorber" && !myScript.absorberJumped) {

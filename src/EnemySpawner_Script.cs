@@ -86,7 +86,7 @@ public class EnemySpawner_Script : MonoBehaviour {
 		getBullTime = UnityEngine.Random.Range((float)ConstantsScript.PhaseTimeList[(int)SceneSetup.instance.difficulty][1],(float)ConstantsScript.PhaseTimeList[(int)SceneSetup.instance.difficulty][2] + 10f);
 		getEagleTime = UnityEngine.Random.Range((float)ConstantsScript.PhaseTimeList[(int)SceneSetup.instance.difficulty][1],(float)ConstantsScript.PhaseTimeList[(int)SceneSetup.instance.difficulty][1] + 5f);
 		getRollerTime = UnityEngine.Random.Range((float)ConstantsScript.PhaseTimeList[(int)SceneSetup.instance.difficulty][1],(float)ConstantsScript.PhaseTimeList[(int)SceneSetup.instance.difficulty][1] + 10f);
-		getBonusEagleTime = getBullTime + (float)UnityEngine.Random.Range(15,30);
+		getBonusEagleTime = getBullTime + UnityEngine.Random.Range(15,30);
 		getSpecialRollersTime = UnityEngine.Random.Range((float)ConstantsScript.PhaseTimeList[(int)SceneSetup.instance.difficulty][2],(float)ConstantsScript.PhaseTimeList[(int)SceneSetup.instance.difficulty][2] + 10f);
 
 	}
@@ -106,7 +106,7 @@ public class EnemySpawner_Script : MonoBehaviour {
 		getBullTime = UnityEngine.Random.Range((float)ConstantsScript.PhaseTimeList[(int)SceneSetup.instance.difficulty][1],(float)ConstantsScript.PhaseTimeList[(int)SceneSetup.instance.difficulty][2] + 10f);
 		getEagleTime = UnityEngine.Random.Range((float)ConstantsScript.PhaseTimeList[(int)SceneSetup.instance.difficulty][1],(float)ConstantsScript.PhaseTimeList[(int)SceneSetup.instance.difficulty][1] + 5f);
 		getRollerTime = UnityEngine.Random.Range((float)ConstantsScript.PhaseTimeList[(int)SceneSetup.instance.difficulty][1],(float)ConstantsScript.PhaseTimeList[(int)SceneSetup.instance.difficulty][1] + 10f);
-		getBonusEagleTime = getBullTime + (float)UnityEngine.Random.Range(15,30);
+		getBonusEagleTime = getBullTime + UnityEngine.Random.Range(15,30);
 		getSpecialRollersTime = UnityEngine.Random.Range((float)ConstantsScript.PhaseTimeList[(int)SceneSetup.instance.difficulty][2],(float)ConstantsScript.PhaseTimeList[(int)SceneSetup.instance.difficulty][2] + 10f);
 		
 		player.SendMessage("Reset");
@@ -207,15 +207,13 @@ public class EnemySpawner_Script : MonoBehaviour {
 	
 	public void SpawnRandomEnemy() {
 		
-		int enemyPrefabIndex;
-
 		// Flips every call, so a basic enemy (index 0) spawned on an odd call is followed at once
 		// by a second one, giving pairs.
 		toCallSpawnRandomEnemyAgain = !toCallSpawnRandomEnemyAgain;
 		
 		// Later phases unlock more prefabs: in phase 2 the index is 0, 1 or 2; enemyPrefabs must
 		// hold at least totalPhases entries.
-		enemyPrefabIndex = UnityEngine.Random.Range(0,(currentPhase +1));
+		int enemyPrefabIndex = UnityEngine.Random.Range(0,(currentPhase +1));
 		
 		enemyToInstantiate = enemyPrefabs[enemyPrefabIndex];
 		Vector3 pos = Vector3.zero;
@@ -247,7 +245,7 @@ public class EnemySpawner_Script : MonoBehaviour {
 		}else {
 			// After the final phase, a new stage is announced every phaseConstant seconds: the
 			// stage number is currentPhase plus phasesAfterFinal.
-			if((timeCount) >= ((float)ConstantsScript.PhaseTimeList[(int)SceneSetup.instance.difficulty][(currentPhase)] + (float)ConstantsScript.phaseConstant*(float)phasesAfterFinal)) {
+			if((timeCount) >= ((float)ConstantsScript.PhaseTimeList[(int)SceneSetup.instance.difficulty][(currentPhase)] + ConstantsScript.phaseConstant*phasesAfterFinal)) {
 
 				ScoreManager.Stage = currentPhase + phasesAfterFinal;
 				alertSystem.DisplayStage();
@@ -265,7 +263,7 @@ public class EnemySpawner_Script : MonoBehaviour {
 		// gap exceeds the phase's allowed difference.
 		if(noOfEnemyOnLeft == noOfEnemyOnRight){
 			
-			float rand_pos = UnityEngine.Random.Range(0,2);
+			int rand_pos = UnityEngine.Random.Range(0,2);
 			if (rand_pos == 0) {
 				pos = setEnemyInstantiatePos(true);
 			}
@@ -292,7 +290,7 @@ public class EnemySpawner_Script : MonoBehaviour {
 		
 		// Set on the prefab before Instantiate so the copy inherits the side flag.
 		enemyToInstantiate.GetComponent<Enemy_Script>().isThisEnemyOnLeft = isEnemyOnLeft;
-		GameObject enemy = (Instantiate(enemyToInstantiate.gameObject,gameCamera.ViewportToWorldPoint(pos),Quaternion.identity)) as GameObject;
+		GameObject enemy = (Instantiate(enemyToInstantiate,gameCamera.ViewportToWorldPoint(pos),Quaternion.identity)) as GameObject;
 		SetEnemyProperties(enemy,true);
 		Enemy_Script es = enemy.GetComponent<Enemy_Script>();
 		if(currentPhase < (ConstantsScript.totalPhases - 1))
@@ -319,10 +317,9 @@ public class EnemySpawner_Script : MonoBehaviour {
 		}
 		
 		else {
-			float random;
 			// Next spawn delay is the wave's base interval plus or minus standardDeviation, e.g.
 			// base 3 and deviation 0.5 gives 2.5 to 3.5 s.
-			random = UnityEngine.Random.Range((float)ConstantsScript.SpawnTimeDifferenceByWave[(currentPhase),(int)SceneSetup.instance.difficulty] - (float)ConstantsScript.standardDeviation,(float)ConstantsScript.SpawnTimeDifferenceByWave[currentPhase,(int)SceneSetup.instance.difficulty] + (float)ConstantsScript.standardDeviation);
+			float random = UnityEngine.Random.Range(ConstantsScript.SpawnTimeDifferenceByWave[currentPhase,(int)SceneSetup.instance.difficulty] - ConstantsScript.standardDeviation,ConstantsScript.SpawnTimeDifferenceByWave[currentPhase,(int)SceneSetup.instance.difficulty] + ConstantsScript.standardDeviation);
 			// Clears any pending call so only one spawn timer runs at a time.
 			CancelInvoke("SpawnRandomEnemy");
 			
@@ -391,7 +388,7 @@ public class EnemySpawner_Script : MonoBehaviour {
 		playerViewPortPos = Camera.main.WorldToViewportPoint(player.transform.position);
 		if(noOfEnemyOnLeft == noOfEnemyOnRight){
 			
-			float rand_pos = UnityEngine.Random.Range(0,2);
+			int rand_pos = UnityEngine.Random.Range(0,2);
 			if (rand_pos == 0) {
 				pos = new Vector3 (spawnPosXLeft, (Ypos +0.25f), playerViewPortPos.z);
 				noOfEnemyOnLeft ++;
@@ -435,7 +432,7 @@ public class EnemySpawner_Script : MonoBehaviour {
 		else {
 			// Eagle delays spread four times wider than ground enemies around the same base
 			// interval.
-			float random = UnityEngine.Random.Range((float)ConstantsScript.SpawnTimeDifferenceByWave[currentPhase,(int)SceneSetup.instance.difficulty] - 4*(float)ConstantsScript.standardDeviation,(float)ConstantsScript.SpawnTimeDifferenceByWave[currentPhase,(int)SceneSetup.instance.difficulty] + 4 * (float)ConstantsScript.standardDeviation);
+			float random = UnityEngine.Random.Range(ConstantsScript.SpawnTimeDifferenceByWave[currentPhase,(int)SceneSetup.instance.difficulty] - 4*ConstantsScript.standardDeviation,ConstantsScript.SpawnTimeDifferenceByWave[currentPhase,(int)SceneSetup.instance.difficulty] + 4 * ConstantsScript.standardDeviation);
 			CancelInvoke("SpawnRandomEagle");
 			Invoke("SpawnRandomEagle",random);
 		}
@@ -497,7 +494,7 @@ public class EnemySpawner_Script : MonoBehaviour {
 			_Roller = (Instantiate (Roller,gameCamera.ViewportToWorldPoint(new Vector3(-0.4f ,spawnYPos + 0.055f, playerViewPortPos.z)),Roller.transform.rotation)) as GameObject;
 		}
 		SetEnemyProperties(_Roller,false);
-		alertSystem.DisplayWarning((rand_pos == 0)?false:true,0);
+		alertSystem.DisplayWarning(rand_pos != 0,0);
 		_Roller.SendMessage ("ActivateRoller", rand_pos);
 	}
 	

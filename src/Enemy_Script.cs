@@ -141,7 +141,7 @@ public class Enemy_Script : MonoBehaviour {
 			
 			break;
 		default:
-			GameObject g = Instantiate(dieParticleEffect, myTransform.position + new Vector3(0f, 0.4f, 0f), Quaternion.identity) as GameObject;
+			Instantiate(dieParticleEffect, myTransform.position + new Vector3(0f, 0.4f, 0f), Quaternion.identity);
 			if (isThisEnemyOnLeft) {
 				// Only walking enemies change the spawner's per-side counts, so bulls and eagles
 				// never free a side slot.
@@ -352,7 +352,7 @@ public class Enemy_Script : MonoBehaviour {
 	public void UpdateHealthBar() {
 		if (currentHealth > 0) {
 			// For example, 2 of 3 health gives a bar value of about 0.67.
-			healthBar.value = (float)currentHealth / (float)maxHealth;
+			healthBar.value = (float)currentHealth / maxHealth;
 		} else {
 			healthBar.value = 0f;	
 		}

@@ -10,7 +10,7 @@ public class FaderPanel : MonoBehaviour {
 	// to set values initially.
 	void Awake() {
 		faderSprite = transform.FindChild("FD_Sprite").GetComponent<UISprite>();
-		mainMenuScript = transform.parent.transform.FindChild("MainMenuPanel").GetComponent<MainMenu>();
+		mainMenuScript = transform.parent.FindChild("MainMenuPanel").GetComponent<MainMenu>();
 		// The fader starts fully transparent at once, so nothing is hidden on load.
 		TweenAlpha.Begin(faderSprite.gameObject, 0f, 0f);
 	}

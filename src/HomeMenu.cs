@@ -65,20 +65,20 @@ public class HomeMenu : MonoBehaviour {
 		// scales it back up.
 		transform.FindChild("Board").localScale = new Vector3(0, 0, 0);
 		if (isPaused) {
-			highScoreLbl.gameObject.transform.parent.gameObject.SetActive(false);
+			highScoreLbl.transform.parent.gameObject.SetActive(false);
 			shareButton.SetActive(false);
 			resumeButton.SetActive(true);
 			gameOverLabel.gameObject.SetActive(false);
 			leaderBoardButton.SetActive(false);
 			gamePauseSprite.SetActive(true);
 		} else {
-			highScoreLbl.gameObject.transform.parent.gameObject.SetActive(true);
+			highScoreLbl.transform.parent.gameObject.SetActive(true);
 		}
 	}
 	//Function called when the game is over.
 	public void onGameOver() {
 		TipLabel.SetActive(false);
-		highScoreLbl.gameObject.transform.parent.gameObject.SetActive(true);
+		highScoreLbl.transform.parent.gameObject.SetActive(true);
 		scoreLabel.gameObject.SetActive(true);
 		shareButton.SetActive(true);
 		resumeButton.SetActive(false);

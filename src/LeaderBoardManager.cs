@@ -86,7 +86,6 @@ public class LeaderBoardManager : MonoBehaviour {
 		// endIndex is -1 and Substring throws ArgumentOutOfRangeException.
 		int startIndex = s.IndexOf("{")+1;
 		int endIndex = s.IndexOf("}",startIndex);
-		string result = s.Substring(startIndex,endIndex-startIndex);
-		return result;
+		return s.Substring(startIndex,endIndex-startIndex);
 	}
 }

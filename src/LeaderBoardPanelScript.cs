@@ -63,7 +63,7 @@ public class LeaderBoardPanelScript : MonoBehaviour {
     {
         loaderObject.SetActive(false);
         scrollViewTable.GetComponent<UITable>().Reposition();
-		 scrollViewTable.gameObject.transform.localPosition = new Vector3(0, 27.2f, 0);
+		 scrollViewTable.transform.localPosition = new Vector3(0, 27.2f, 0);
         scrollViewTable.GetComponent<UITable>().Reposition();
     }
 

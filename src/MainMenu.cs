@@ -24,15 +24,15 @@ public class MainMenu : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		gameTitle = transform.FindChild ("Header").gameObject;
-		gamePlayPanel = transform.parent.transform.FindChild ("GamePlayPanel").gameObject;
-		faderPanelScript = transform.parent.transform.FindChild ("Fader").GetComponent<FaderPanel> ();
-		cloud1 = transform.FindChild ("Clouds").transform.FindChild ("Cloud_1").gameObject;
-		cloud2 = transform.FindChild ("Clouds").transform.FindChild ("Cloud_2").gameObject;
+		gamePlayPanel = transform.parent.FindChild ("GamePlayPanel").gameObject;
+		faderPanelScript = transform.parent.FindChild ("Fader").GetComponent<FaderPanel> ();
+		cloud1 = transform.FindChild ("Clouds").FindChild ("Cloud_1").gameObject;
+		cloud2 = transform.FindChild ("Clouds").FindChild ("Cloud_2").gameObject;
 		// The toggles store "muted", so a checked sfx toggle means volume 0 and a checked music
 		// toggle means a stored MusicVolume of 0; a missing key defaults to 1, which leaves music
 		// unchecked.
-		sfx.value = NGUITools.soundVolume > 0 ? false : true;
-		music.value = PlayerPrefs.GetInt("MusicVolume",1) == 0 ? true : false;
+		sfx.value = NGUITools.soundVolume <= 0;
+		music.value = PlayerPrefs.GetInt("MusicVolume",1) == 0;
 
 	}
 

@@ -61,7 +61,7 @@ public class PlayerScript : MonoBehaviour {
 		// before this runs.
 		enemySpawnerScript.spawnYPos = mainCamera.WorldToViewportPoint(transform.position).y;
         originalPos = transform.position;
-		bull_cloth = gameObject.transform.FindChild("bull_cloth").GetComponent<SpriteRenderer>();
+		bull_cloth = transform.FindChild("bull_cloth").GetComponent<SpriteRenderer>();
 		myAnimation = this.GetComponent<UI2DSpriteAnimation>();
 		
 		shield = transform.FindChild("Shield").gameObject;
@@ -220,14 +220,14 @@ public class PlayerScript : MonoBehaviour {
 		}
 		else
 			bullet = bullet_Prefabs[0];
-		go = Instantiate(bullet.gameObject,bulletLB_SP.position,Quaternion.identity) as GameObject;
+		go = Instantiate(bullet,bulletLB_SP.position,Quaternion.identity) as GameObject;
 		NGUITools.PlaySound(shotAudio);
 		// Reparenting can change the instance's scale, so the prefab's scale is copied back after
 		// it.
 		go.transform.parent = this.mainCamera.transform;
 		go.transform.localScale = bullet.transform.localScale;
 		
-		go = Instantiate(bullet.gameObject,bulletRB_SP.position,Quaternion.identity) as GameObject;
+		go = Instantiate(bullet,bulletRB_SP.position,Quaternion.identity) as GameObject;
 		NGUITools.PlaySound(shotAudio);
 		go.transform.parent = mainCamera.transform;
 		go.transform.localScale = bullet.transform.localScale;

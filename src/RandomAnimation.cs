@@ -16,8 +16,8 @@ public class RandomAnimation : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         // Length of each animation in seconds, e.g. 12 frames at 24 fps gives 0.5.
-        myAnim1Duration = (float)myAnim1.frames.Length / (float)myAnim1.framesPerSecond;
-        myAnim2Duration = (float)myAnim2.frames.Length / (float)myAnim2.framesPerSecond;
+        myAnim1Duration = (float)myAnim1.frames.Length / myAnim1.framesPerSecond;
+        myAnim2Duration = (float)myAnim2.frames.Length / myAnim2.framesPerSecond;
 		
         PlayAnimation();
 	}

@@ -385,7 +385,7 @@ public class SceneSetup : MonoBehaviour {
         audio.loop = true;
         audio.Play();
         // The stored volume is an int, so the music is either fully on or muted.
-        audio.volume = (float) PlayerPrefs.GetInt("MusicVolume", 1);
+        audio.volume = PlayerPrefs.GetInt("MusicVolume", 1);
     }
 
     #endregion

@@ -71,7 +71,7 @@ public class Shield : MonoBehaviour
             {
                 // The enemy's collider is a child object. The script and the object destroyed
                 // below are on its parent.
-                Enemy_Script _enemyScriptObj =col.transform.   parent.gameObject.GetComponent<Enemy_Script>();//get enemy script component...
+                Enemy_Script _enemyScriptObj =col.transform.parent.gameObject.GetComponent<Enemy_Script>();//get enemy script component...
                 // Only moving, destroyable enemies are killed. Any other enemy touches the shield
                 // with no effect.
                 if (_enemyScriptObj.moveEnemy && _enemyScriptObj.canBeDestroyed)
@@ -80,10 +80,8 @@ public class Shield : MonoBehaviour
 
                     if (_enemyScriptObj.EnemyHealth <= 0)
                     {
-                        GameObject obj = Instantiate(EnemyDieParticleEffect, col.transform.position + new Vector3(0, .5f,0), Quaternion.identity)
-                             as GameObject;
-                        GameObject obj2 = Instantiate(ShieldHitParticleEffect, col.transform.position + new Vector3(0, .5f, 0), Quaternion.identity)
-                             as GameObject;
+                        Instantiate(EnemyDieParticleEffect, col.transform.position + new Vector3(0, .5f,0), Quaternion.identity);
+                        Instantiate(ShieldHitParticleEffect, col.transform.position + new Vector3(0, .5f, 0), Quaternion.identity);
                         // Keeps the spawner's per-side counts in step with the enemies removed.
                         if (_enemyScriptObj.isThisEnemyOnLeft)
                         {
@@ -113,16 +111,15 @@ public class Shield : MonoBehaviour
      else if(col.CompareTag("Eagle"))
         {
             // Unlike other enemies, the eagle's script sits on the collider's own object.
-            Enemy_Script _enemyScriptObj = col.transform.gameObject.GetComponent<Enemy_Script>();//get enemy script component...
+            Enemy_Script _enemyScriptObj = col.gameObject.GetComponent<Enemy_Script>();//get enemy script component...
 
             col.gameObject.SendMessage("GenerateParticle");
             ScoreManager.Score += ScoreManager.Multiplier * _enemyScriptObj.enemyScore;
             // Destroy takes effect at the end of the frame, so col's position is still readable
             // below.
-            Destroy(col.transform.gameObject);
+            Destroy(col.gameObject);
 
-            GameObject obj3 = Instantiate(ShieldHitParticleEffect, col.transform.position + new Vector3(0, .5f, 0), Quaternion.identity)
-                as GameObject;
+            Instantiate(ShieldHitParticleEffect, col.transform.position + new Vector3(0, .5f, 0), Quaternion.identity);
             mySlider.value -= ConstantsScript.ShieldDamage;
         }
        

@@ -24,7 +24,7 @@ public class SuperBulletCollisionDetection : MonoBehaviour {
 	{
 		if(otherCollider.collider2D.tag.Equals("Enemy"))
 		{
-			otherCollider.gameObject.transform.parent.gameObject.GetComponent<Enemy_Script>().SuperBulletHit();
+			otherCollider.transform.parent.gameObject.GetComponent<Enemy_Script>().SuperBulletHit();
 		}
 		else if(otherCollider.collider2D.tag.Equals("Shield")){
 			if(currentBulletScriptObj.reboundComplete){
