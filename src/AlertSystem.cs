@@ -116,8 +116,8 @@ public class AlertSystem : MonoBehaviour {
 		
 		g.transform.FindChild("Sprite").gameObject.GetComponent<TweenAlpha>().PlayForward();	
 		g.transform.FindChild("Label").gameObject.GetComponent<UILabel>().alpha = 0; // don't show the text until image appears
-		// 3 eagles read "X  3 = 150". The 50 must match the payout in EagleMessageDestroy.
-		g.transform.FindChild("Label").gameObject.GetComponent<UILabel>().text = "X  "+ScoreManager.EagleScore+" = "+(50*ScoreManager.EagleScore).ToString();
+		// 3 eagles read "X  3 = 150", the payout in EagleMessageDestroy.
+		g.transform.FindChild("Label").gameObject.GetComponent<UILabel>().text = "X  "+ScoreManager.EagleScore+" = "+(ConstantsScript.EagleScore*ScoreManager.EagleScore).ToString();
 	}
 
 	public void DisplayStage(){

@@ -112,9 +112,6 @@ public class ConstantsScript : MonoBehaviour {
 		new ArrayList(new float[] { 1, 1, 1.25f, 1.5f, 2})
 	};
 	
-	/// <summary>
-	/// The eagle bonus text and payout use a literal 50, so changing this value alters neither.
-	/// </summary>
 	public static int EagleScore = 50;
 	
 	/// <summary>
