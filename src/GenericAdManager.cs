@@ -8,7 +8,7 @@ public class GenericAdManager : MonoBehaviour {
     
 	public static GenericAdManager instance;
 	public bool toShowAds = true;
-	private GoogleMobileAdBanner banner2;
+	private GoogleMobileAdBanner banner;
 	public string androidAdMobBannerID = "ca-app-pub-0000000000000000/0000000000";
 	public string androidAdMobInterestialID = "ca-app-pub-0000000000000000/0000000000"; 
 	void Awake()
@@ -52,7 +52,7 @@ public class GenericAdManager : MonoBehaviour {
 	public void showBannerAds()
 	{
 
-        banner2.Show();
+        banner.Show();
       
         
 	}//end showBannerAds
@@ -60,27 +60,27 @@ public class GenericAdManager : MonoBehaviour {
 	public void hideBannerAds()
 	{
         // Safe to call before the banner exists or after it has been destroyed.
-        if (banner2 != null)
+        if (banner != null)
         {
-            banner2.Hide();
+            banner.Hide();
 
         }
 	}//end hideBannerAds
 
 	public void destroyBannerAds()
 	{
-		AndroidAdMobController.instance.DestroyBanner(banner2.id);
-		this.banner2 = null;
+		AndroidAdMobController.instance.DestroyBanner(banner.id);
+		this.banner = null;
 	}//end destroyBannerAds
 
 	public void refreshBannerAds()
 	{
-        banner2.Refresh();
+        banner.Refresh();
 	}//end refreshBannerAds
 
 	public void createBannerAds()
 	{
-        banner2 = AndroidAdMobController.instance.CreateAdBanner(TextAnchor.LowerCenter, GADBannerSize.SMART_BANNER);
+        banner = AndroidAdMobController.instance.CreateAdBanner(TextAnchor.LowerCenter, GADBannerSize.SMART_BANNER);
        
 	}//end createBannerAds
 
